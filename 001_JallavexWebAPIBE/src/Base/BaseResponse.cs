@@ -9,6 +9,7 @@ namespace Jallavex.Web.API.BE.Base
   /// </summary>
   [Serializable]
   [DataContract]
+  [KnownType(typeof(GeneralResponse))]
   public class BaseResponse
   {
     [DataMember]

@@ -13,7 +13,6 @@ namespace Jallavex.Web.API
     /// answer with a GeneralResponse that carries data.
     /// </summary>
     [ServiceContract]
-    [ServiceKnownType(typeof(GeneralResponse))]
     public interface IDrive
     {
         [OperationContract]
