@@ -386,8 +386,8 @@ namespace QualaRen
                 try
                 {
                     DataGridViewRow r = dgvDependencies.Rows[item.RowIndex];
-                    var name = r.Cells["Location0"].ToString() + "\\" + r.Cells["Name0"].ToString();
-                    pathAndCounts.Add(item.Value.ToString());
+                    var name = Utility.DriveDirectory().Substring(0, 2) + r.Cells["Location0"].Value.ToString() + "\\" + r.Cells["Name0"].Value.ToString();
+                    pathAndCounts.Add(name);
                 }
                 catch (Exception ex)
                 {
@@ -679,7 +679,7 @@ namespace QualaRen
         {
             DataGridViewRow r = dgv.Rows[row];
             var name = Utility.DriveDirectory().Substring(0, 2) + r.Cells["Location" + idString].Value.ToString() + "\\" + r.Cells["Name" + idString].Value.ToString();
-            var url = Util.GetViewerUrl(name);
+            var url = Util.GetViewerUrl(Utility.GetFileId(name));
         }
 
         private void dgvRevisions_CellMouseEnter(object sender, DataGridViewCellEventArgs e)

@@ -123,6 +123,11 @@ namespace QualaRen
                     MessageBox.Show("Using QA");
                     break;
                 }
+                if (args[i] == "/JallavexServer" && i < args.GetUpperBound(0))
+                {
+                    Constants.ApiBaseAddress = args[i + 1];
+                    break;
+                }
             }
 
             Constants.DriveClientBaseAddress = "http://localhost:9191";
@@ -504,7 +509,7 @@ namespace QualaRen
         public Version GetAddinVersion(string product) 
         {
             HttpClient client = new HttpClient();
-            client.BaseAddress = new Uri(@"https://app.jallavex.example/Jallavex.SyncUpgrade/Version.svc/GetVersion/");
+            client.BaseAddress = new Uri(new Uri(Constants.ApiBaseAddress), "/Jallavex.SyncUpgrade/Version.svc/GetVersion/");
             string uri = string.Format(product + "?t={0}", ApplSession.SessionToken);
             try
             {

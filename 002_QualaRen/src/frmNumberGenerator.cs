@@ -9,7 +9,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using KJSF_Web.API;
+using Jallavex.Web.API;
 
 namespace QualaRen
 {
@@ -83,7 +83,7 @@ namespace QualaRen
             InitializeComponent();
             // The title names the kind of object being created, built from a resource string and
             // the given type.
-            this.Text = Properties.Resources.SetNameForNew + " " + type;
+            this.Text = Resources.SetNameForNew + " " + type;
             txtObjectName.Text = title;
             // The dialog opens in plain naming mode, with the sequence panel hidden.
             chkUseSequence.Checked = false;            
@@ -154,13 +154,13 @@ namespace QualaRen
             // sent. The number box accepts only digits when typed.
             if (txtSequencePrefix.Text == "")
             {
-                MessageBox.Show(Properties.Resources.SequenceFieldIsBlank, Properties.Resources.SequenceFieldIsBlank);
+                MessageBox.Show(Resources.SequenceFieldIsBlank, Resources.SequenceFieldIsBlank);
                 txtSequencePrefix.Focus();
                 return;
             }
             if (txtSequenceNumber.Text == "")
             {
-                MessageBox.Show(Properties.Resources.StaringNumberIsBlank, Properties.Resources.StaringNumberIsBlank);
+                MessageBox.Show(Resources.StaringNumberIsBlank, Resources.StaringNumberIsBlank);
                 txtSequenceNumber.Focus();
                 return;
             }
@@ -379,8 +379,8 @@ namespace QualaRen
             // The confirmation shows the selected item's name, but the delete request sends the
             // combo text.
             string itemSequence = ((ComboBoxObject)cmbSequenceTitle.Items[cmbSequenceTitle.SelectedIndex]).Name;
-            if (MessageBox.Show(string.Format(Properties.Resources.DoYouReallyWantToDeleteSequence, itemSequence),
-                 Properties.Resources.ConfirmDelete, MessageBoxButtons.YesNo) != System.Windows.Forms.DialogResult.Yes)
+            if (MessageBox.Show(string.Format(Resources.DoYouReallyWantToDeleteSequence, itemSequence),
+                 Resources.ConfirmDelete, MessageBoxButtons.YesNo) != System.Windows.Forms.DialogResult.Yes)
             {
                 return;
             }

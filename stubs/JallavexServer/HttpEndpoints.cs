@@ -288,7 +288,7 @@ namespace JallavexServer
                 }
                 case "GetAllDocumentSequencesInfo":
                     return Ok(Results(state.Sequences.Values.Select(s => new KeyValuePair<string, JObject>(s.Name,
-                        new JObject { ["DOCUMENT_SEQ_META"] = new JObject { ["NAME"] = s.Name, ["PREFIX"] = s.Prefix, ["CURRENT"] = s.Next - 1 } }))));
+                        new JObject { ["DOCUMENT_SEQ_META"] = new JObject { ["NAME"] = s.Name, ["PREFIX"] = s.Prefix, ["CURRENT"] = s.Next } }))));
                 case "CreateDocumentSequenceNumber":
                 {
                     string name = (string)body["sequenceName"];
@@ -309,7 +309,7 @@ namespace JallavexServer
                 case "GetCurrentDocumentSequenceNumber":
                 {
                     Sequence sequence;
-                    return state.Sequences.TryGetValue(query["sn"] ?? "", out sequence) ? Ok((sequence.Next - 1).ToString()) : Failed("Unknown sequence");
+                    return state.Sequences.TryGetValue(query["sn"] ?? "", out sequence) ? Ok(sequence.Next.ToString()) : Failed("Unknown sequence");
                 }
                 case "RemoveDocumentSequence":
                     return state.Sequences.Remove((string)body["sequenceName"] ?? "") ? Ok(true) : Failed("Unknown sequence");
