@@ -53,7 +53,7 @@ namespace QualaRen
                 Utility.CreateNewTextColumn("Size", Resources.Size, 80),
                 Utility.CreateNewTextColumn("Current", Resources.Current, 70),
                 Utility.CreateNewTextColumn("CheckedOut", Resources.CheckedOut, 120),
-                Utility.CreateNewTextColumn("FileId", "Id", 0) };
+                Utility.CreateNewTextColumn("FileId", "Id", 5) };
             columns[7].Visible = false;
             DataGridView grid;
             if (ShowList(Resources.VersionsCaption + " - " + pathName, columns, rows, out grid) != DialogResult.OK) return null;
@@ -163,9 +163,7 @@ namespace QualaRen
             form.Controls.Add(buttons);
             form.AcceptButton = cmdOK;
             form.CancelButton = cmdCancel;
-            DialogResult result = form.ShowDialog();
-            form.Dispose();
-            return result;
+            return form.ShowDialog();
         }
 
         private static bool AskFolderAndExtension(IList<string> extensions, ref string folder, ref string extension)

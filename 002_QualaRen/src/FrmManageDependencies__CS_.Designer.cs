@@ -241,7 +241,7 @@ namespace QualaRen
             // location0
             // 
             this.location0.HeaderText = "Location";
-            this.location0.Name = "location0";
+            this.location0.Name = "Location0";
             this.location0.ReadOnly = true;
             this.location0.Width = 780;
             // 
@@ -369,7 +369,7 @@ namespace QualaRen
             // DownLoad1
             // 
             this.DownLoad1.HeaderText = "";
-            this.DownLoad1.Name = "DownLoad1";
+            this.DownLoad1.Name = "Download1";
             this.DownLoad1.Resizable = System.Windows.Forms.DataGridViewTriState.True;
             this.DownLoad1.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
             this.DownLoad1.Width = 40;

@@ -229,8 +229,8 @@ namespace QualaRen
             if (sender.SelectedCells == null) return;
 
             List<string> files = new List<string>();
-            // The tab index is the suffix of the column names. Column lookup by name ignores case,
-            // so "Location0" finds the column named location0.
+            // The tab index is the suffix of the column names, so "Location0" finds the column
+            // named Location0.
             string tab = tab1.SelectedIndex.ToString();
             foreach (DataGridViewCell c in sender.SelectedCells)
             {

@@ -10,7 +10,7 @@ using Jallavex.Web.API.BE.Entities;
 
 namespace JallavexServer
 {
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single, UseSynchronizationContext = false)]
     public class AccessService : IAccess
     {
         private readonly State state;

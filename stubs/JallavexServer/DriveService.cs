@@ -13,7 +13,7 @@ using Jallavex.Web.API.BE.Entities.Shared;
 
 namespace JallavexServer
 {
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single, UseSynchronizationContext = false)]
     public class DriveService : IDrive
     {
         private readonly State state;

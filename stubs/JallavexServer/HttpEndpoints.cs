@@ -205,13 +205,15 @@ namespace JallavexServer
                 case "DeleteDependencies":
                 {
                     if (!Guid.TryParse((string)body["fromDocumentId"], out id)) return Failed("Unknown document");
-                    var byFrom = DependencyKey(body["clientKey"]);
+                    // The empty client key removes the dependencies whatever key wrote them.
+                    Guid clientKey = body["clientKey"] == null ? Guid.Empty : Guid.Parse((string)body["clientKey"]);
                     int removed = 0;
-                    foreach (var to in body["toDocumentsIds"] ?? new JArray())
-                    {
-                        Guid toId;
-                        if (byFrom.ContainsKey(id) && Guid.TryParse((string)to, out toId) && byFrom[id].Remove(toId)) removed++;
-                    }
+                    foreach (var byKey in state.Dependencies.Where(k => clientKey == Guid.Empty || k.Key == clientKey).Select(k => k.Value))
+                        foreach (var to in body["toDocumentsIds"] ?? new JArray())
+                        {
+                            Guid toId;
+                            if (byKey.ContainsKey(id) && Guid.TryParse((string)to, out toId) && byKey[id].Remove(toId)) removed++;
+                        }
                     return Ok(removed);
                 }
                 case "GetDependencies":

@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.IO;
+using System.Reflection;
 using JallavexServer;
 using Xunit;
 
@@ -10,6 +12,24 @@ namespace Jallavex.Tests
     {
         public const string Server = "http://127.0.0.1:8090/Jallavex.Web.API/";
         public StandIn StandIn { get; } = StandIn.Start("/K");
+
+        /// <summary>
+        /// On Mono, the first use of System.Web's HttpUtility swaps the process's configuration
+        /// system for the web one, which does not read this test assembly's config file, so the
+        /// WCF proxies would find no client endpoints. The tests use both in one process: do that
+        /// swap once here and put the application's configuration system back.
+        /// </summary>
+        static StandInFixture()
+        {
+            var field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            ConfigurationManager.GetSection("system.serviceModel/client");
+            object appConfiguration = field.GetValue(null);
+            System.Web.HttpUtility.UrlEncode("a b\\c");
+            field.SetValue(null, appConfiguration);
+            // Mono's WCF client completes its calls through the current synchronization context;
+            // a WinForms one on the test thread would wait for the blocked thread itself.
+            System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
+        }
 
         /// <summary>A new, empty folder under the drive; returns its full path in the drive's form (/K\name).</summary>
         public string NewFolder(string prefix)
