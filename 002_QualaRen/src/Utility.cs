@@ -602,7 +602,7 @@ namespace QualaRen
                     List<string> delDeps = new List<string>();
                     foreach (FileInfo fileInfo in listDelDeps)
                     {
-                        delDeps.Add(fileInfo.Path);
+                        delDeps.Add(Utility.DriveDirectory().Substring(0, 2) + fileInfo.Path);
                     }
                     string x = this.RemoveDependencies(fromPathName, delDeps);
                 }

@@ -74,8 +74,13 @@ namespace SolidEdgeHost
             {
                 if (form == invoker || !form.Visible || !announced.Add(form)) continue;
                 FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                Console.WriteLine("dialog " + (form.Name == "" ? form.GetType().Name : form.Name) + ": " + form.Text + (text == null ? "" : " - " + text.GetValue(form)));
+                Console.WriteLine(OneLine("dialog " + (form.Name == "" ? form.GetType().Name : form.Name) + ": " + form.Text + (text == null ? "" : " - " + text.GetValue(form))));
             }
+        }
+
+        public static string OneLine(string text)
+        {
+            return System.Text.RegularExpressions.Regex.Replace(text, @"\s*[\r\n]+\s*", " ");
         }
 
         private Form TopDialog()
