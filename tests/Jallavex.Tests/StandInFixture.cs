@@ -12,6 +12,7 @@ namespace Jallavex.Tests
     {
         public const string Server = "http://127.0.0.1:8090/Jallavex.Web.API/";
         public StandIn StandIn { get; } = StandIn.Start("/K");
+        private readonly System.Collections.Generic.List<string> folders = new System.Collections.Generic.List<string>();
 
         /// <summary>
         /// On Mono, the first use of System.Web's HttpUtility swaps the process's configuration
@@ -36,6 +37,7 @@ namespace Jallavex.Tests
         {
             string name = prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Directory.CreateDirectory(Path.Combine("/K", name));
+            folders.Add(Path.Combine("/K", name));
             return "/K\\" + name;
         }
 
@@ -47,6 +49,8 @@ namespace Jallavex.Tests
         public void Dispose()
         {
             StandIn.Dispose();
+            foreach (string folder in folders)
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
         }
     }
 
