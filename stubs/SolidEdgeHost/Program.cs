@@ -28,6 +28,7 @@ namespace SolidEdgeHost
         private readonly AddIn handle = new AddIn();
         private readonly object addIn;
         private readonly HashSet<string> entered = new HashSet<string>();
+        private readonly HashSet<Form> shown = new HashSet<Form>();
         private readonly HashSet<Form> announced = new HashSet<Form>();
         private string environment;
         private Form invoker;
@@ -72,7 +73,9 @@ namespace SolidEdgeHost
         {
             foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
             {
-                if (form == invoker || !form.Visible || !announced.Add(form)) continue;
+                // A dialog is told of one tick after it shows, once it has laid itself out.
+                if (form == invoker || !form.Visible || announced.Contains(form) || shown.Add(form)) continue;
+                announced.Add(form);
                 FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 Console.WriteLine(OneLine("dialog " + (form.Name == "" ? form.GetType().Name : form.Name) + ": " + form.Text + (text == null ? "" : " - " + text.GetValue(form))));
             }

@@ -25,6 +25,7 @@ namespace Jallavex.Tests
                 UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true
             };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.WorkingDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N"))).FullName;
             process = Process.Start(start);
             process.OutputDataReceived += (s, e) => { if (e.Data != null) lines.Add(e.Data); };
             process.ErrorDataReceived += (s, e) => { if (e.Data != null) lines.Add("stderr " + e.Data); };
@@ -86,6 +87,7 @@ namespace Jallavex.Tests
             catch (Exception)
             {
             }
+            Directory.Delete(process.StartInfo.WorkingDirectory, true);
         }
     }
 }
