@@ -268,9 +268,19 @@ namespace JallavexServer
                         ["OwnerName"] = v.Owner.Name, ["FileSize"] = v.Size, ["IsCurrentVersion"] = v == versions.Last() })) });
                 }
                 case "GetViewerUrl":
-                    return FileIn(query["fid"] ?? "") == null ? Failed("Unknown document") : Ok(documentsBase + "View?fid=" + query["fid"]);
+                {
+                    string rel = FileIn(query["fid"] ?? "");
+                    if (rel == null) return Failed("Unknown document");
+                    state.Log("Viewer opened for " + rel + " by " + user.Name);
+                    return Ok(documentsBase + "View?fid=" + query["fid"]);
+                }
                 case "GetRevisionViewerUrl":
-                    return state.Revisions.Any(r => r.Id.ToString() == query["rid"]) ? Ok(documentsBase + "View?rid=" + query["rid"]) : Failed("Unknown revision");
+                {
+                    var revision = state.Revisions.FirstOrDefault(r => r.Id.ToString() == query["rid"]);
+                    if (revision == null) return Failed("Unknown revision");
+                    state.Log("Viewer opened for revision " + revision.Code + " of " + state.PathOf(revision.DocumentId) + " by " + user.Name);
+                    return Ok(documentsBase + "View?rid=" + query["rid"]);
+                }
                 case "DownloadRevision":
                 {
                     var revision = state.Revisions.FirstOrDefault(r => r.Id.ToString() == query["rid"]);

@@ -54,6 +54,15 @@ namespace Jallavex.Tests
             Dialogs.Press(form, "cmdOK");
         }
 
+        /// <summary>A mouse click on a grid cell, as the user makes it.</summary>
+        private static void ClickCell(DataGridView grid, string column, int row)
+        {
+            int index = grid.Columns[column].Index;
+            var mouse = new DataGridViewCellMouseEventArgs(index, row, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+            typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { mouse });
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(index, row) });
+        }
+
         private static void Click(Control control)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
@@ -141,6 +150,8 @@ namespace Jallavex.Tests
             Assert.Equal(2, grid.Rows.Count);
             grid.ClearSelection();
             grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Name0"].Value == "b.par").Cells["Name0"].Selected = true;
+            ClickCell(grid, "Eye0", 0);
+            Assert.EndsWith("Viewer opened for " + rel + "\\" + grid.Rows[0].Cells["Name0"].Value + " by Anna Berg", fixture.StandIn.State.Messages.Last());
             form.OnDelete_Dependencies(null, EventArgs.Empty);
             Assert.Equal(rel + "\\c.par", util.GetDependenciesFromPath(folder + "\\a.asm").Single().Path);
             form.Close();
@@ -163,6 +174,15 @@ namespace Jallavex.Tests
             Assert.Equal("A", grid.Rows[0].Cells["Revision1"].Value);
             Assert.Equal("Anna Berg", util.Revisions(file).Single().Owner);
             Assert.Equal("B", util.GetRevisionSuggestion(file));
+
+            string downloaded = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Downloads", "a.asm");
+            Directory.CreateDirectory(Path.GetDirectoryName(downloaded));
+            File.Delete(downloaded);
+            File.WriteAllText(StandInFixture.Disk(file), "changed after the revision");
+            ClickCell(grid, "Download1", 0);
+            Assert.Equal("a.asm", File.ReadAllText(downloaded));
+            ClickCell(grid, "Eye1", 0);
+            Assert.Contains("Viewer opened for revision A of " + file.Substring(2), fixture.StandIn.State.Messages.Last());
 
             grid.ClearSelection();
             grid.Rows[0].Cells["Revision1"].Selected = true;
