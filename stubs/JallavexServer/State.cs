@@ -41,7 +41,6 @@ namespace JallavexServer
         public User Owner;
         public long Size;
         public string Comment;
-        public byte[] Content;
     }
 
     public class Revision
@@ -255,8 +254,7 @@ namespace JallavexServer
             string rel = PathOf(id);
             var info = new FileInfo(Disk(rel));
             var version = new FileVersion { Id = versionId == Guid.Empty ? Guid.NewGuid() : versionId, Number = Latest(id).Number + 1,
-                Date = date, Owner = owner, Comment = comment, Size = info.Exists ? info.Length : 0,
-                Content = info.Exists ? File.ReadAllBytes(info.FullName) : new byte[0] };
+                Date = date, Owner = owner, Comment = comment, Size = info.Exists ? info.Length : 0 };
             Versions[id].Add(version);
             return version;
         }
