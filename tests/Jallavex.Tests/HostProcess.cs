@@ -26,6 +26,8 @@ namespace Jallavex.Tests
             };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             start.WorkingDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N"))).FullName;
+            // Mono's file dialogs open in the desktop folder, which a fresh home lacks.
+            start.EnvironmentVariables["XDG_DESKTOP_DIR"] = start.WorkingDirectory;
             process = Process.Start(start);
             process.OutputDataReceived += (s, e) => { if (e.Data != null) lines.Add(e.Data); };
             process.ErrorDataReceived += (s, e) => { if (e.Data != null) lines.Add("stderr " + e.Data); };
