@@ -24,12 +24,15 @@ namespace SolidEdgeHost
     public class Host
     {
         public const int SaveAsCommand = 57604;
+        private static readonly string[] DialogVerbs = { "dialogs", "press", "type", "tick" };
         private readonly Application application = new Application("110.0.4.3");
         private readonly AddIn handle = new AddIn();
         private readonly object addIn;
         private readonly HashSet<string> entered = new HashSet<string>();
         private readonly HashSet<Form> shown = new HashSet<Form>();
         private readonly HashSet<Form> announced = new HashSet<Form>();
+        private readonly Queue<string> waiting = new Queue<string>();
+        private bool connected;
         private string environment;
         private Form invoker;
 
@@ -55,18 +58,37 @@ namespace SolidEdgeHost
             var watch = new System.Windows.Forms.Timer { Interval = 200 };
             watch.Tick += (s, e) => AnnounceDialogs();
             watch.Start();
-            invoker.BeginInvoke(new Action(() => Execute("connect")));
+            invoker.BeginInvoke(new Action(() =>
+            {
+                Execute("connect");
+                connected = true;
+                while (waiting.Count > 0)
+                {
+                    string command = waiting.Dequeue();
+                    invoker.BeginInvoke(new Action(() => Execute(command)));
+                }
+            }));
             new Thread(() =>
             {
                 string line;
                 while ((line = Console.ReadLine()) != null)
                 {
                     string command = line;
-                    if (command.Trim().Length > 0) invoker.BeginInvoke(new Action(() => Execute(command)));
+                    if (command.Trim().Length > 0) invoker.BeginInvoke(new Action(() => Dispatch(command)));
                 }
-                invoker.BeginInvoke(new Action(() => Execute("quit")));
+                invoker.BeginInvoke(new Action(() => Dispatch("quit")));
             }) { IsBackground = true }.Start();
             System.Windows.Forms.Application.Run();
+        }
+
+        /// <summary>
+        /// Solid Edge opens no document before its add-ins' OnConnection has returned: until then only
+        /// the lines that answer a dialog run, and the others wait, in the order typed.
+        /// </summary>
+        private void Dispatch(string line)
+        {
+            if (connected || DialogVerbs.Contains(line.Trim().Split(' ')[0])) Execute(line);
+            else waiting.Enqueue(line);
         }
 
         private void AnnounceDialogs()
@@ -186,7 +208,7 @@ namespace SolidEdgeHost
                     default:
                         throw new ArgumentException("unknown command " + verb);
                 }
-                if (verb != "dialogs" && verb != "press" && verb != "type" && verb != "tick") EnterEnvironment();
+                if (!DialogVerbs.Contains(verb)) EnterEnvironment();
                 Console.WriteLine("done " + verb);
             }
             catch (Exception ex)

@@ -70,9 +70,10 @@ namespace Jallavex.Tests
             string folder = Folder("Free", false, "a.asm", "");
             using (var host = new HostProcess())
             {
+                host.Send("open " + folder + "\\a.asm");
                 host.Answer("MessageBoxForm: " + SolidEdgeHost.Host.OneLine(Resources.FreeLicensesCannotAccessCADAddins), "press OK");
                 host.WaitFor("done connect");
-                host.Do("open " + folder + "\\a.asm");
+                host.WaitFor("done open");
                 Assert.Empty(host.Commands());
             }
         }
