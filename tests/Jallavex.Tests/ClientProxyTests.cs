@@ -55,6 +55,18 @@ namespace Jallavex.Tests
             Assert.Equal(ResponseStatuses.FAILED, access.Login("1002", "anna-drive-token").ResponseStatus);
 
             Assert.Null(new JallavexAccessClient("http://127.0.0.1:8099/Jallavex.Web.API/Access.svc").Authenticate("", "anna@acme.test", "anna-pass"));
+
+            // An event log whose "Jallavex" source is missing and may not be created still leaves null.
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:/proc/jallavex-eventlog");
+            try
+            {
+                Assert.Null(new JallavexAccessClient("http://127.0.0.1:8099/Jallavex.Web.API/Access.svc").Authenticate("", "anna@acme.test", "anna-pass"));
+                Assert.Null(new JallavexClient.Access("http://127.0.0.1:8099/Jallavex.Web.API/Access.svc").Login("1001", "anna-drive-token"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
+            }
         }
 
         [Fact]

@@ -34,10 +34,9 @@ namespace Jallavex.Web.API.BE.Client
             }
             catch (Exception ex)
             {
-                // WriteEntry itself can throw, for example when the "Jallavex" event source does
-                // not exist yet and the process lacks the rights to create it.
-                System.Diagnostics.EventLog.WriteEntry("Jallavex",
-                    "Authenticate - " + ex);
+                // An entry that cannot be written, for example when the "Jallavex" event source
+                // does not exist yet and the process lacks the rights to create it, is passed over.
+                JallavexClient.WriteEntry("Authenticate - " + ex);
                 return null;
             }
         }
@@ -50,8 +49,7 @@ namespace Jallavex.Web.API.BE.Client
             }
             catch (Exception ex)
             {
-                System.Diagnostics.EventLog.WriteEntry("Jallavex",
-                    "AuthenticateJson - " + ex);
+                JallavexClient.WriteEntry("AuthenticateJson - " + ex);
                 return null;
             }
         }
@@ -64,8 +62,7 @@ namespace Jallavex.Web.API.BE.Client
             }
             catch (Exception ex)
             {
-                System.Diagnostics.EventLog.WriteEntry("Jallavex",
-                    "Login - " + ex);
+                JallavexClient.WriteEntry("Login - " + ex);
                 return null;
             }
         }
@@ -78,8 +75,7 @@ namespace Jallavex.Web.API.BE.Client
             }
             catch (Exception ex)
             {
-                System.Diagnostics.EventLog.WriteEntry("Jallavex",
-                    "LoginJson - " + ex);
+                JallavexClient.WriteEntry("LoginJson - " + ex);
                 return null;
             }
         }
@@ -94,8 +90,7 @@ namespace Jallavex.Web.API.BE.Client
             {
                 // The log text says "Login", so failures here cannot be told apart from Login
                 // failures in the event log.
-                System.Diagnostics.EventLog.WriteEntry("Jallavex",
-                    "Login - " + ex);
+                JallavexClient.WriteEntry("Login - " + ex);
                 return null;
             }
         }
@@ -109,8 +104,7 @@ namespace Jallavex.Web.API.BE.Client
             catch (Exception ex)
             {
                 // Also logs as "Login".
-                System.Diagnostics.EventLog.WriteEntry("Jallavex",
-                    "Login - " + ex);
+                JallavexClient.WriteEntry("Login - " + ex);
                 return null;
             }
         }
@@ -123,8 +117,7 @@ namespace Jallavex.Web.API.BE.Client
             }
             catch (Exception ex)
             {
-                System.Diagnostics.EventLog.WriteEntry("Jallavex",
-                    "ForgotPassword - " + ex);
+                JallavexClient.WriteEntry("ForgotPassword - " + ex);
                 return null;
             }
         }

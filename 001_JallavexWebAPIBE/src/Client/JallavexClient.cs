@@ -14,6 +14,22 @@ namespace Jallavex.Web.API.BE.Client
     public class JallavexClient
     {
         /// <summary>
+        /// Writes a failed call to the event log under source "Jallavex". When the entry cannot be
+        /// written (the source is missing and the process may not create it), it is passed over, so
+        /// the proxies still return null instead of throwing.
+        /// </summary>
+        internal static void WriteEntry(string message)
+        {
+            try
+            {
+                System.Diagnostics.EventLog.WriteEntry("Jallavex", message);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
         /// Proxy for the sign-in contract. Every call catches any exception, writes it to the
         /// Windows event log under source "Jallavex" and returns null, so callers must treat null as
         /// "call failed" rather than as an empty response.
@@ -40,9 +56,9 @@ namespace Jallavex.Web.API.BE.Client
                 catch (Exception ex)
                 {
                     // EventLog.WriteEntry needs the "Jallavex" event source to exist or be
-                    // creatable; creating it needs administrative rights, and if writing the entry
-                    // throws, that exception escapes this catch and reaches the caller.
-                    System.Diagnostics.EventLog.WriteEntry("Jallavex", "Authenticate - " + ex.ToString());
+                    // creatable; creating it needs administrative rights, and WriteEntry below
+                    // passes over an entry that cannot be written, so the caller still gets null.
+                    WriteEntry("Authenticate - " + ex.ToString());
                     return null;
                 }
             }
@@ -59,7 +75,7 @@ namespace Jallavex.Web.API.BE.Client
                 }
                 catch (Exception ex)
                 {
-                    System.Diagnostics.EventLog.WriteEntry("Jallavex", "AuthenticateJson - " + ex.ToString());
+                    WriteEntry("AuthenticateJson - " + ex.ToString());
                     return null;
                 }
             }
@@ -76,7 +92,7 @@ namespace Jallavex.Web.API.BE.Client
                 }
                 catch (Exception ex)
                 {
-                    System.Diagnostics.EventLog.WriteEntry("Jallavex", "Login - " + ex.ToString());
+                    WriteEntry("Login - " + ex.ToString());
                     return null;
                 }
             }
@@ -89,7 +105,7 @@ namespace Jallavex.Web.API.BE.Client
                 }
                 catch (Exception ex)
                 {
-                    System.Diagnostics.EventLog.WriteEntry("Jallavex", "LoginJson - " + ex.ToString());
+                    WriteEntry("LoginJson - " + ex.ToString());
                     return null;
                 }
             }
@@ -106,7 +122,7 @@ namespace Jallavex.Web.API.BE.Client
                 }
                 catch (Exception ex)
                 {
-                    System.Diagnostics.EventLog.WriteEntry("Jallavex", "UserAuthenticationSecondStep - " + ex.ToString());
+                    WriteEntry("UserAuthenticationSecondStep - " + ex.ToString());
                     return null;
                 }
             }
@@ -123,7 +139,7 @@ namespace Jallavex.Web.API.BE.Client
                 }
                 catch (Exception ex)
                 {
-                    System.Diagnostics.EventLog.WriteEntry("Jallavex", "UserAuthenticationSecondStepValidate - " + ex.ToString());
+                    WriteEntry("UserAuthenticationSecondStepValidate - " + ex.ToString());
                     return null;
                 }
             }
@@ -140,7 +156,7 @@ namespace Jallavex.Web.API.BE.Client
                 }
                 catch (Exception ex)
                 {
-                    System.Diagnostics.EventLog.WriteEntry("Jallavex", "ForgotPassword - " + ex.ToString());
+                    WriteEntry("ForgotPassword - " + ex.ToString());
                     return null;
                 }
             }
@@ -194,14 +210,9 @@ namespace Jallavex.Web.API.BE.Client
                 return this.Channel.RetrieveFileStructureJson(token, fileId);
             }
 
-            /// <summary>
-            /// Unlike its siblings, this non-JSON method calls the JSON operation
-            /// RetrieveFileStructureJson, so both file-structure methods reach the same service
-            /// operation.
-            /// </summary>
             public DriveStructureResponse RetrieveFileStructure(string token, string fileId)
             {
-                return this.Channel.RetrieveFileStructureJson(token, fileId);
+                return this.Channel.RetrieveFileStructure(token, fileId);
             }
 
             public BaseResponse SetFolderAsVault(string token, Guid folderId)
