@@ -95,11 +95,11 @@ namespace QualaRen
             tab1.TabPages[1].Text = Resources.Revisions;
             tab1.TabPages[2].Text = Resources.WhereUsed;
 
-            // Index 1 is the Name column in the dependencies grid, the Eye column in the
-            // where-used grid and RevisionID in the revisions grid, until a header click changes
+            // The Name column (index 1 in the dependencies grid, 2 in the where-used grid) and
+            // RevisionID (index 1 in the revisions grid) are searched until a header click changes
             // it.
             DependencySelectedColumn = 1;
-            WhereUsedSelectedColumn = 1;
+            WhereUsedSelectedColumn = 2;
             RevisionsSelectedColumn = 1;
 
             DataGridViewCellStyle style = dgvDependencies.ColumnHeadersDefaultCellStyle;
@@ -315,7 +315,7 @@ namespace QualaRen
             var dest = dgvDependencies.SelectedCells[0];
 
             var ofd = new OpenFileDialog();
-            ofd.InitialDirectory = dest.Value.ToString().Substring(dest.Value.ToString().LastIndexOf("\\"));
+            ofd.InitialDirectory = Utility.DriveDirectory().Substring(0, 2) + dgvDependencies.Rows[dest.RowIndex].Cells["Location0"].Value.ToString();
             ofd.Multiselect = true;
             var dr = ofd.ShowDialog();
             if (dr == DialogResult.OK) DoInsertDependencies(ofd.FileNames);
@@ -363,9 +363,9 @@ namespace QualaRen
 
         public void FillGridWithDependencies(List<Utility.FileInfo> pathAndCounts)
         {
-            // An empty or null list returns early and leaves the existing rows and tab caption as
-            // they were.
-            if (pathAndCounts == null || pathAndCounts.Count == 0) return;
+            // A null list returns early and leaves the existing rows and tab caption as they were;
+            // an empty one clears the rows.
+            if (pathAndCounts == null) return;
             tab1.TabPages["pgDependencies"].Text = Resources.Dependencies + " (" + pathAndCounts.Count.ToString() + ")";
             FillDataGridView(0, dgvDependencies, pathAndCounts, true);
         }
@@ -614,8 +614,8 @@ namespace QualaRen
 
         /// <summary>
         /// Every row is cleared and then reselected when the chosen column's text starts with
-        /// theText. The column is picked by index from the last header click. Each cell in that
-        /// column is expected to hold a value.
+        /// theText. The column is picked by index from the last header click. An empty cell, such
+        /// as one of an icon column, never matches.
         /// </summary>
         private void Search(string theText, DataGridView dgv, int selectedColumn)
         {
@@ -623,7 +623,7 @@ namespace QualaRen
             for (int i = 0; i < rowCount; i++)
             {
                 dgv.Rows[i].Selected = false;
-                if (dgv.Rows[i].Cells[selectedColumn].Value.ToString().ToUpper().StartsWith(theText)) dgv.Rows[i].Selected = true;
+                if (Convert.ToString(dgv.Rows[i].Cells[selectedColumn].Value).ToUpper().StartsWith(theText)) dgv.Rows[i].Selected = true;
             }
         }
 

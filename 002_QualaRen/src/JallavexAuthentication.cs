@@ -44,6 +44,8 @@ namespace QualaRen
                 RegistryKey softwareRegistryKey = localMachineRegistryKey.OpenSubKey("SOFTWARE");
                 RegistryKey jallavexRegistryKey = softwareRegistryKey.OpenSubKey("Jallavex");
                 registryKey = jallavexRegistryKey.OpenSubKey("Jallavex Drive");
+                jallavexRegistryKey.Close();
+                softwareRegistryKey.Close();
                 // Registry value "Token" either has the form "<orgNumber>_<token>" for a single
                 // organisation, or is the bare token with organisations listed in "Organization".
                 firstToken = (string)registryKey.GetValue("Token");
@@ -58,47 +60,46 @@ namespace QualaRen
             //Check if multiple orgs exists
             string workToken = "";
             // If the token value is absent, workToken stays empty and orgNum stays empty, so
-            // orgNum[0] below throws and is caught, returning false.
-            if (firstToken != null)
+            // orgNum[0] below throws and is caught, returning false; so does a malformed value.
+            try
             {
-                int position = firstToken.IndexOf("_");
-                if (position > -1)
+                if (firstToken != null)
                 {
-                    string orgIdSubstr = firstToken.Substring(0, position);
-                    orgNum.Add(Convert.ToInt32(orgIdSubstr));
-                    orgName.Add((string)registryKey.GetValue("Organization"));
-                    workToken = firstToken.Substring(position + 1);
-                }
-                else
-                {
-                    workToken = firstToken;
-                    string orgSubstring = (string) registryKey.GetValue("Organization");
-                    string orgWork = orgSubstring;
-                    // Parses "Organization" as comma-separated "<number>_<name>" pairs, e.g.
-                    // "12_Sales,7_Legal" gives orgNum [12,7] and orgName ["Sales","Legal"]; an
-                    // entry without '_' makes Substring throw outside the try.
-                    while (orgWork.Length > 0)
+                    int position = firstToken.IndexOf("_");
+                    if (position > -1)
                     {
-                        position = orgWork.IndexOf("_");
-                        orgNum.Add(Convert.ToInt32(orgWork.Substring(0, position)));
-                        int nextposition = orgWork.IndexOf(",");
-                        if (nextposition > -1)
+                        string orgIdSubstr = firstToken.Substring(0, position);
+                        orgNum.Add(Convert.ToInt32(orgIdSubstr));
+                        orgName.Add((string)registryKey.GetValue("Organization"));
+                        workToken = firstToken.Substring(position + 1);
+                    }
+                    else
+                    {
+                        workToken = firstToken;
+                        string orgSubstring = (string) registryKey.GetValue("Organization");
+                        string orgWork = orgSubstring;
+                        // Parses "Organization" as comma-separated "<number>_<name>" pairs, e.g.
+                        // "12_Sales,7_Legal" gives orgNum [12,7] and orgName ["Sales","Legal"]; an
+                        // entry without '_' makes Substring throw, which is caught below.
+                        while (orgWork.Length > 0)
                         {
-                            orgName.Add(orgWork.Substring(position + 1, nextposition - position - 1));
-                            orgWork = orgWork.Substring(nextposition + 1, orgWork.Length - nextposition - 1);
-                        }
-                        else
-                        {
-                            orgName.Add(orgWork.Substring(position + 1, orgWork.Length - position - 1));
-                            orgWork = "";
+                            position = orgWork.IndexOf("_");
+                            orgNum.Add(Convert.ToInt32(orgWork.Substring(0, position)));
+                            int nextposition = orgWork.IndexOf(",");
+                            if (nextposition > -1)
+                            {
+                                orgName.Add(orgWork.Substring(position + 1, nextposition - position - 1));
+                                orgWork = orgWork.Substring(nextposition + 1, orgWork.Length - nextposition - 1);
+                            }
+                            else
+                            {
+                                orgName.Add(orgWork.Substring(position + 1, orgWork.Length - position - 1));
+                                orgWork = "";
+                            }
                         }
                     }
                 }
-            }
 
-            
-            try
-            {
                 // Only the first organisation is used for the login.
                 return getSessionToken(workToken, orgNum[0]);
             }
@@ -106,18 +107,21 @@ namespace QualaRen
             {
                 Debug.Print(ex.ToString());
             }
+            finally
+            {
+                registryKey.Close();
+            }
             return false;
         }
 
         public bool getSessionToken(string firstToken, int org)
         {
-            // Zero or empty inputs skip the web call; otherwise true is returned whatever the
-            // call's outcome, since RunAsync swallows its own errors.
+            // Zero or empty inputs skip the web call; otherwise true is returned only when the
+            // login set the session fields.
             if (org == 0 || firstToken == "")
                 return false;
             // Blocks the calling thread until the login request completes.
-            RunAsync(firstToken, org.ToString()).Wait();
-            return true;
+            return RunAsync(firstToken, org.ToString()).Result;
         }
 
         private static async Task<bool> RunAsync(string token, string orgid)
@@ -152,7 +156,7 @@ namespace QualaRen
                     ApplSession.SessionToken = HttpUtility.UrlEncode(responseJson.LoginJsonResult.Token.Value);
                     ApplSession.SessionUserId = (responseJson.LoginJsonResult.User.EmailAddress).ToString();
                     ApplSession.OrgId = orgid.ToString();
-
+                    return true;
                 }
             }
             catch (Exception)
@@ -163,8 +167,7 @@ namespace QualaRen
                 if (client != null)
                     ((IDisposable)client).Dispose();
             }
-            // Reached on failure too, so a true result does not mean the session fields were set.
-            return true;
+            return false;
         }
 
     }

@@ -84,14 +84,14 @@ namespace QualaRen
         {
             get
             {
-                return "Name";
+                return "Id";
             }
         }
         public static string DisplayMember
         {
             get
             {
-                return "Prefix";
+                return "Name";
             }
         }
 

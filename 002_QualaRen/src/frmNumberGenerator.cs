@@ -181,7 +181,7 @@ namespace QualaRen
             // The lock box is cleared after every request, whether it succeeded or not, so a lock
             // is never carried into the next request.
             Reset();
-            if (message.IsSuccessStatusCode)
+            if (message.IsSuccessStatusCode && JObject.Parse(message.Content.ReadAsStringAsync().Result)["ResponseStatus"].ToString() != ResponseStatusFailed)
             {
                 // The combo is sorted, so Add returns the sorted position of the new item.
                 // Selecting that index points at the item just added and not at the end of the
@@ -210,17 +210,16 @@ namespace QualaRen
                 // The lock flag is formatted from a bool, so it is sent as "True" or "False". The
                 // sequence is named by the combo text, not by the selected item.
                 string requestUrl = string.Format("GetNextDocumentSequenceValue?t={0}&sn={1}&lock={2}&ud={3}", ApplSession.SessionToken
-                                , cmbSequenceTitle.Text, cbxLock.Checked, UserData);
+                                , Uri.EscapeDataString(cmbSequenceTitle.Text), cbxLock.Checked, UserData);
                 message = httpClient.GetAsync(requestUrl).Result;
             }
             Reset();
-            if (message.IsSuccessStatusCode) //Client got the information.
+            if (message.IsSuccessStatusCode && JObject.Parse(message.Content.ReadAsStringAsync().Result)["ResponseStatus"].ToString() != ResponseStatusFailed) //Client got the information.
             {
                 JObject result = JObject.Parse(message.Content.ReadAsStringAsync().Result);
-                // The server's ResponseData is the proposed name. It is kept in FileName, which OK
-                // hands back through Tag, so OK returns it even if Accept is not clicked.
-                FileName = JObject.Parse(message.Content.ReadAsStringAsync().Result)["ResponseData"].ToString();
-                txtName.Text = FileName;
+                // The server's ResponseData is the proposed name. It is shown in txtName only; OK
+                // returns it once Accept has copied it into the name box.
+                txtName.Text = JObject.Parse(message.Content.ReadAsStringAsync().Result)["ResponseData"].ToString();
                 UpdateControls();
                 // Accept appears only once a proposed name exists to copy into the name box.
                 cmdAcceptName.Visible = true;
@@ -320,7 +319,7 @@ namespace QualaRen
         /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
         private void cmdAcceptName_Click(object sender, EventArgs e)
         {
-            txtObjectName.Text = FileName;
+            txtObjectName.Text = txtName.Text;
             // Accepting copies the proposed name into the name box and closes the sequence panel.
             grpSequence.Visible = false;
         }
@@ -362,8 +361,7 @@ namespace QualaRen
         private void txtObjectName_TextChanged(object sender, EventArgs e)
         {
             // FileName follows every edit of the name box, so OK returns whatever the user typed
-            // last. Accept writes FileName back into the box, and this handler then sets it to the
-            // same value.
+            // last. Accept writes the proposed name into the box, and this handler then takes it.
             FileName = txtObjectName.Text;
         }
 
@@ -395,7 +393,7 @@ namespace QualaRen
                     jsonValue.sequenceName = cmbSequenceTitle.Text;
                     var jsonString = jsonValue.ToString();
                     HttpResponseMessage message = httpClient.PostAsync(requestUrl, new StringContent(jsonString, Encoding.UTF8, "application/json")).Result;
-                    if (message.IsSuccessStatusCode)
+                    if (message.IsSuccessStatusCode && JObject.Parse(message.Content.ReadAsStringAsync().Result)["ResponseStatus"].ToString() != ResponseStatusFailed)
                     {
                         // After a removal, the first remaining sequence is selected, or nothing if
                         // the list is empty. UpdateControls then clears the prefix and number for
@@ -454,7 +452,7 @@ namespace QualaRen
                     {
                         httpClient.BaseAddress = new Uri(Constants.ApiBaseAddress + DocumentsServiceName);
                         httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                        string requestUrl = string.Format("GetCurrentDocumentSequenceNumber?t={0}&sn={1}&ud={2}", ApplSession.SessionToken, cmbSequenceTitle.Text, UserData);
+                        string requestUrl = string.Format("GetCurrentDocumentSequenceNumber?t={0}&sn={1}&ud={2}", ApplSession.SessionToken, Uri.EscapeDataString(cmbSequenceTitle.Text), UserData);
                         message = httpClient.GetAsync(requestUrl).Result;
                     }
                     if (message.IsSuccessStatusCode) //Client got the information.
@@ -472,7 +470,9 @@ namespace QualaRen
                     }
                 }
                 catch
-                { }
+                {
+                    txtSequenceNumber.Text = string.Empty;
+                }
 
             }
             else

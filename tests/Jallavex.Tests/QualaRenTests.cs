@@ -77,15 +77,20 @@ namespace Jallavex.Tests
             Assert.Equal("1001", ApplSession.OrgId);
 
             var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Jallavex\Jallavex Drive");
-            string token = (string)key.GetValue("Token");
+            string token = (string)key.GetValue("Token"), organization = (string)key.GetValue("Organization");
             try
             {
                 key.SetValue("Token", "1001_not-a-drive-token");
-                new JallavexAuthentication().authenticate();
+                Assert.False(new JallavexAuthentication().authenticate());
                 Assert.True(string.IsNullOrEmpty(ApplSession.SessionToken));
+
+                key.SetValue("Token", token.Substring(token.IndexOf('_') + 1));
+                key.DeleteValue("Organization", false);
+                Assert.False(new JallavexAuthentication().authenticate());
             }
             finally
             {
+                if (organization != null) key.SetValue("Organization", organization);
                 key.SetValue("Token", token);
                 new JallavexAuthentication().authenticate();
             }
@@ -152,8 +157,24 @@ namespace Jallavex.Tests
             grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Name0"].Value == "b.par").Cells["Name0"].Selected = true;
             ClickCell(grid, "Eye0", 0);
             Assert.EndsWith("Viewer opened for " + rel + "\\" + grid.Rows[0].Cells["Name0"].Value + " by Anna Berg", fixture.StandIn.State.Messages.Last());
+            using (var dialogs = new Dialogs())
+            {
+                form.OnInsert_Dependencies(null, EventArgs.Empty);
+                Assert.StartsWith("DialogForm", dialogs.Shown.Single());
+            }
+
+            var whereUsed = new frmManageDependencies(null, util, Utility.TypeOfDisplay.WhereUsed, 2, folder + "\\b.par");
+            whereUsed.Show();
+            Application.DoEvents();
+            Dialogs.Find<TextBox>(whereUsed, "txtSearch2").Text = "A.A";
+            Assert.True(Dialogs.Find<DataGridView>(whereUsed, "dgvWhereUsed").Rows[0].Selected);
+            whereUsed.Close();
+
             form.OnDelete_Dependencies(null, EventArgs.Empty);
             Assert.Equal(rel + "\\c.par", util.GetDependenciesFromPath(folder + "\\a.asm").Single().Path);
+            grid.Rows[0].Cells["Name0"].Selected = true;
+            form.OnDelete_Dependencies(null, EventArgs.Empty);
+            Assert.Empty(grid.Rows);
             form.Close();
         }
 
@@ -243,7 +264,7 @@ namespace Jallavex.Tests
         public void SequencesAreCreatedUsedAndDeletedThroughTheNumberGenerator()
         {
             NewUtility();
-            string name = "Seq-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string name = "R&D-" + Guid.NewGuid().ToString("N").Substring(0, 6);
             var form = new frmNumberGenerator("Part", "Part1");
             form.Show();
             Click(Dialogs.Find<CheckBox>(form, "chkUseSequence"));
@@ -260,6 +281,18 @@ namespace Jallavex.Tests
             Assert.Equal("101", Dialogs.Find<TextBox>(form, "txtSequenceNumber").Text);
             Dialogs.Find<Button>(form, "cmdGetNextSequence").PerformClick();
             Assert.Equal("P-101", Dialogs.Find<TextBox>(form, "txtName").Text);
+
+            // A second dialog lists the sequence, is refused a duplicate and keeps a typed name.
+            var typed = new frmNumberGenerator("Part", "Part1");
+            typed.Show();
+            Click(Dialogs.Find<CheckBox>(typed, "chkUseSequence"));
+            Assert.Equal("101", Dialogs.Find<TextBox>(typed, "txtSequenceNumber").Text);
+            Dialogs.Find<Button>(typed, "cmdCreate").PerformClick();
+            Assert.Single(Dialogs.Find<ComboBox>(typed, "cmbSequenceTitle").Items);
+            Dialogs.Find<TextBox>(typed, "txtObjectName").Text = "Bracket-7";
+            Dialogs.Find<Button>(typed, "cmdGetNextSequence").PerformClick();
+            Dialogs.Find<Button>(typed, "cmdOK").PerformClick();
+            Assert.Equal("Bracket-7", typed.Tag);
             using (new Dialogs().On(Resources.ConfirmDelete, f => Dialogs.Press(f, "Yes")))
                 Dialogs.Find<Button>(form, "cmdDeleteCurrentSequence").PerformClick();
             Assert.False(fixture.StandIn.State.Sequences.ContainsKey(name));
