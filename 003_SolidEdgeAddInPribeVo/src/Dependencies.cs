@@ -141,6 +141,7 @@ namespace SolidEdge.AddIn.PribeVo
 				pathList.Add(fileInfo.Path);
 			}
 			string newName = "";
+			string fullName = doc.FullName;
 			if (rename == true)
 			{
 				frmRename f = new frmRename();
@@ -161,18 +162,18 @@ namespace SolidEdge.AddIn.PribeVo
 				{
 					// After the move a copy is placed back under the old name, so the old path
 					// still resolves for documents that are not updated.
-					System.IO.File.Move(doc.FullName, newName);
-					System.IO.File.Copy(newName, doc.FullName);
+					System.IO.File.Move(fullName, newName);
+					System.IO.File.Copy(newName, fullName);
 				}
 				catch (Exception e)
 				{
 					MessageBox.Show(QualaRen.Resources.RenameFailed, QualaRen.Resources.TheOperationFailed);
+					return;
 				}
 
 			}
-			// Runs even when the rename failed or was not asked for; newName stays empty in that
-			// case.
-			ThePathListContents.ShowReplacements(this, doc.FullName, pathList, Util, newName);
+			// Runs after a rename or when none was asked for; newName stays empty in that case.
+			ThePathListContents.ShowReplacements(this, fullName, pathList, Util, newName);
 		}
 
 		/// <summary>

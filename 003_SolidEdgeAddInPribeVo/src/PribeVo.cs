@@ -139,7 +139,7 @@ namespace SolidEdge.AddIn.PribeVo
             
             string version = _application.Version;
             System.Version v = new System.Version(version);
-            if (v.Major == 110 && v.Build == 4 && v.MinorRevision > 2)
+            if (v >= new System.Version(110, 0, 4, 3))
             {
                 var numDialog = new frmNumberGenerator(path, newDoc.Name);
                 numDialog.ShowDialog();

@@ -2,7 +2,8 @@
 // add-in assembly, connects it as Solid Edge would and runs typed commands on plain text documents
 // (see stubs/SolidEdge). Not Solid Edge.
 //
-// Usage: SolidEdgeHost.exe <add-in assembly> [host options such as /JallavexServer <url>]
+// Usage: SolidEdgeHost.exe <add-in assembly> [/Version <host version, 110.0.4.3 unless given>]
+//        [host options such as /JallavexServer <url>]
 // Commands (one a line on standard input):
 //   open <path> | new <asm|par|psm|dft> | saveas <path> | close | active
 //   commands            the add-in's commands in the active environment, enabled or not
@@ -25,7 +26,7 @@ namespace SolidEdgeHost
     {
         public const int SaveAsCommand = 57604;
         private static readonly string[] DialogVerbs = { "dialogs", "press", "type", "tick" };
-        private readonly Application application = new Application("110.0.4.3");
+        private readonly Application application;
         private readonly AddIn handle = new AddIn();
         private readonly object addIn;
         private readonly HashSet<string> entered = new HashSet<string>();
@@ -36,8 +37,9 @@ namespace SolidEdgeHost
         private string environment;
         private Form invoker;
 
-        public Host(string addInPath)
+        public Host(string addInPath, string version)
         {
+            application = new Application(version);
             // The add-in's own dependencies are found in its folder.
             string folder = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(addInPath));
             AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
@@ -228,7 +230,8 @@ namespace SolidEdgeHost
                 Console.WriteLine("Usage: SolidEdgeHost.exe <add-in assembly> [/JallavexServer <url>]");
                 return 1;
             }
-            new Host(args[0]).Run();
+            int version = Array.IndexOf(args, "/Version") + 1;
+            new Host(args[0], version > 0 && version < args.Length ? args[version] : "110.0.4.3").Run();
             return 0;
         }
     }

@@ -49,9 +49,9 @@ namespace Jallavex.Tests
             return state.DependenciesOf(Id(drivePath)).Keys.Select(k => state.Full(state.PathOf(k))).OrderBy(p => p).ToArray();
         }
 
-        private static HostProcess Connected()
+        private static HostProcess Connected(string options = "")
         {
-            var host = new HostProcess();
+            var host = new HostProcess(options);
             host.WaitFor("done connect");
             return host;
         }
@@ -82,7 +82,7 @@ namespace Jallavex.Tests
         public void PaidLicenceRegistersEveryCommandAndHandlesDocumentEvents()
         {
             string folder = Folder("Paid", true, "top.asm", "$p.par", "p.par", "part");
-            using (var host = Connected())
+            using (var host = Connected(" /Version 111.0.0.0"))
             {
                 host.Do("open " + folder + "\\top.asm");
                 var commands = host.Commands();
@@ -194,6 +194,11 @@ namespace Jallavex.Tests
                 Run(host, "Replace", () => host.Answer("frmPathList", "tick", "press cmdOK"),
                     () => host.Answer("DialogForm", "type * " + StandInFixture.Disk(folder + "\\p3.par"), "press Open"));
                 Assert.Equal(new[] { StandInFixture.Disk(folder + "\\p3.par") }, File.ReadAllLines(StandInFixture.Disk(folder + "\\top.asm")));
+
+                host.Do("open " + folder + "\\p2.par");
+                Run(host, "Rename", () => host.Answer("frmRename", "type txtNewName " + folder + "\\p1.par", "press cmdOK"),
+                    () => host.Answer("MessageBoxForm: " + Resources.TheOperationFailed, "press OK"));
+                Assert.Equal(new[] { folder + "\\p2.par" }, File.ReadAllLines(StandInFixture.Disk(folder + "\\sub.asm")));
 
                 host.Do("open " + folder + "\\p2.par");
                 Run(host, "Rename", () => host.Answer("frmRename", "type txtNewName " + folder + "\\renamed.par", "press cmdOK"),

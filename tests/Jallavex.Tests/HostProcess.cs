@@ -17,10 +17,10 @@ namespace Jallavex.Tests
         private readonly BlockingCollection<string> lines = new BlockingCollection<string>();
         public readonly List<string> Output = new List<string>();
 
-        public HostProcess()
+        public HostProcess(string options = "")
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
-            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "SolidEdgeHost.exe") + "\" \"" + Path.Combine(bin, "SolidEdge.AddIn.PribeVo.dll") + "\" /JallavexServer " + StandInFixture.Server)
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "SolidEdgeHost.exe") + "\" \"" + Path.Combine(bin, "SolidEdge.AddIn.PribeVo.dll") + "\" /JallavexServer " + StandInFixture.Server + options)
             {
                 UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true
             };
