@@ -28,7 +28,7 @@ namespace QualaRen
             string firstHalf = pathName.Substring(0, pathName.IndexOf("\\") + 1);
             // Without a session token no service call is attempted and the document counts as not
             // vaulted.
-            if (firstHalf != Utility.DriveDirectory() || ApplSession.SessionToken == "")
+            if (firstHalf != Utility.DriveDirectory() || string.IsNullOrEmpty(ApplSession.SessionToken))
                 return false;
 
             string response = "";

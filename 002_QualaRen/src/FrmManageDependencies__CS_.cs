@@ -302,10 +302,10 @@ namespace QualaRen
                 cm.MenuItems.Add(mi);
                 Point theDropLoc;
                 theDropLoc = new Point();
-                // Cursor.Position is in screen coordinates. Subtracting the form's Left and Top
-                // turns it into a point relative to the form, which is what Show expects.
-                theDropLoc.X = Cursor.Position.X - this.Left;
-                theDropLoc.Y = Cursor.Position.Y - this.Top;
+                // Cursor.Position is in screen coordinates. PointToClient turns it into a point in
+                // the form's client area, which is what Show expects.
+                theDropLoc.X = this.PointToClient(Cursor.Position).X;
+                theDropLoc.Y = this.PointToClient(Cursor.Position).Y;
                 cm.Show(this, theDropLoc);
             }
         }

@@ -189,11 +189,14 @@ namespace QualaRen
             RegistryKey softwareKey = Registry.LocalMachine;
             RegistryKey softKey = softwareKey.OpenSubKey("SOFTWARE");
             RegistryKey jallavexKey = softKey.OpenSubKey("Jallavex");
+            softKey.Close();
             if (jallavexKey == null) return "";
             RegistryKey jallavexDriveKey = jallavexKey.OpenSubKey("Jallavex Drive");
+            jallavexKey.Close();
 
             if (jallavexDriveKey == null) return "";
             driveDirectory = (string)jallavexDriveKey.GetValue("Sync Directory") + "\\";
+            jallavexDriveKey.Close();
             return driveDirectory;
         }
 
@@ -484,7 +487,7 @@ namespace QualaRen
         {
             try
             {
-                if (Environment.Is64BitOperatingSystem)
+                if (Environment.Is64BitOperatingSystem && root == "HKEY_LOCAL_MACHINE")
                     Registry.SetValue(root + @"\Software\Wow6432Node\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION", appName, ieVer, RegistryValueKind.DWord);
                 else
                     Registry.SetValue(root + @"\Software\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION", appName, ieVer, RegistryValueKind.DWord);
@@ -1002,8 +1005,9 @@ namespace QualaRen
                         {
                             downClient.DownloadFile(urlRet, fileName);
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            return "Error Code : Message - " + ex.Message;
                         }
                     }
                     return response.Content.ReadAsStringAsync().Result;
@@ -1036,8 +1040,9 @@ namespace QualaRen
                         {
                             downClient.DownloadFile(urlRet, fileName);
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            return "Error Code : Message - " + ex.Message;
                         }
                     }
                     return response.Content.ReadAsStringAsync().Result;
@@ -1179,7 +1184,7 @@ namespace QualaRen
             string fileid = "";
             if (!GetDocumentIDFromPath(pathName, ref fileid)) return null;  
 
-            string uri = string.Format("RetrieveFileVersions?t={0}&fid={1}&userData ={2}", ApplSession.SessionToken, fileid, Utility.UserData);
+            string uri = string.Format("RetrieveFileVersions?t={0}&fid={1}&ud={2}", ApplSession.SessionToken, fileid, Utility.UserData);
             var response = client.GetAsync(uri).Result;
             if (response.IsSuccessStatusCode)
             {
