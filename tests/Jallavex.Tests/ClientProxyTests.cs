@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Jallavex.Tests
 {
-    /// <summary>The proxies of 001_JallavexWebAPIBE against the service stand-in.</summary>
+    /// <summary>The proxies of Jallavex.Web.API.BE against the service stand-in.</summary>
     [Collection("StandIn")]
     public class ClientProxyTests
     {
