@@ -195,8 +195,8 @@ namespace SolidEdge.AddIn.PribeVo
 				ribbonCommandInfo = new RibbonCommandInfo();
 				ribbonCommandInfo.RibbonTabName = "Jallavex";
 				ribbonCommandInfo.EnvironmentCatID = EnvCatID;
-				ribbonCommandInfo.IDColorBitmapLarge = 101;
-				ribbonCommandInfo.IDColorBitmapMedium = 105;
+				ribbonCommandInfo.IDColorBitmapLarge = Win32ResourceIDs.BMP.FileSave;
+				ribbonCommandInfo.IDColorBitmapMedium = Win32ResourceIDs.BMP.FileSaveLarge;
 				ribbonCommandInfo.ResourceFilename = _resourceAssembly.Location;
                 // Without a session token the tab is still registered but holds no commands.
                 if (ApplSession.SessionToken != "") //we have a valid session, else display login commands
