@@ -76,8 +76,7 @@ namespace QualaRen
                     else
                     {
                         workToken = firstToken;
-                        string orgSubstring = (string) registryKey.GetValue("Organization");
-                        string orgWork = orgSubstring;
+                        string orgWork = (string)registryKey.GetValue("Organization");
                         // Parses "Organization" as comma-separated "<number>_<name>" pairs, e.g.
                         // "12_Sales,7_Legal" gives orgNum [12,7] and orgName ["Sales","Legal"]; an
                         // entry without '_' makes Substring throw, which is caught below.
@@ -155,7 +154,7 @@ namespace QualaRen
                     // The session token is stored URL-encoded, ready to be placed in later URLs.
                     ApplSession.SessionToken = HttpUtility.UrlEncode(responseJson.LoginJsonResult.Token.Value);
                     ApplSession.SessionUserId = (responseJson.LoginJsonResult.User.EmailAddress).ToString();
-                    ApplSession.OrgId = orgid.ToString();
+                    ApplSession.OrgId = orgid;
                     return true;
                 }
             }
@@ -165,7 +164,7 @@ namespace QualaRen
             finally
             {
                 if (client != null)
-                    ((IDisposable)client).Dispose();
+                    client.Dispose();
             }
             return false;
         }

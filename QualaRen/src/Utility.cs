@@ -598,8 +598,7 @@ namespace QualaRen
         {
             if (useDependencyKey)
             {  // delete any existing so we don't have duplicates
-                List<Utility.FileInfo> listDelDeps = new List<FileInfo>();
-                listDelDeps = this.GetDependenciesFromPath(fromPathName);
+                List<Utility.FileInfo> listDelDeps = this.GetDependenciesFromPath(fromPathName);
                 if (listDelDeps != null)
                 {
                     List<string> delDeps = new List<string>();

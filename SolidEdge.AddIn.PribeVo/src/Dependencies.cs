@@ -207,7 +207,7 @@ namespace SolidEdge.AddIn.PribeVo
 			if (ThePathListContents == null)
 				ThePathListContents = new DisplayPathListContents();
 			// Any files the user picks from the where-used list are then opened.
-			List<string> theList = ThePathListContents.ShowWhereUsed(this, doc.FullName.ToString(), Util);
+			List<string> theList = ThePathListContents.ShowWhereUsed(this, doc.FullName, Util);
 			OpenList(theList);
 		}
 
@@ -243,7 +243,7 @@ namespace SolidEdge.AddIn.PribeVo
 			}
 			if (ThePathListContents == null)
 				ThePathListContents = new DisplayPathListContents();
-			List<string> theList = ThePathListContents.ShowDependencies(this, doc.FullName.ToString(), Util);
+			List<string> theList = ThePathListContents.ShowDependencies(this, doc.FullName, Util);
 			OpenList(theList);
 		}
 	
