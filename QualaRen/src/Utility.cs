@@ -844,7 +844,7 @@ namespace QualaRen
         public static string GetFileId(string pathName)
         {
             if (string.IsNullOrEmpty(pathName)) return string.Empty;
-            string errStr = string.Empty;
+            string fileId = string.Empty;
             string folderName = string.Empty;
             if (!Directory.Exists(pathName))
             {
@@ -858,7 +858,7 @@ namespace QualaRen
             var path = string.IsNullOrEmpty(folderName) ? pathName : folderName;
             try
             {
-                errStr = KDriveProxy.GetIdByPath(HttpUtility.UrlEncode(path));
+                fileId = KDriveProxy.GetIdByPath(HttpUtility.UrlEncode(path));
             }
             catch
             {
@@ -866,7 +866,7 @@ namespace QualaRen
                 if (service == "ONLINE")
                     MessageBox.Show("GetFileId " + Resources.Path + " " + path + " " + Resources.IsInvalid, Resources.InvalidPath);
             }
-            return errStr;
+            return fileId;
         }
 
         internal bool GetDocumentIDFromPath(string pathName, ref string idString)
