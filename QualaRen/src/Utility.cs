@@ -309,8 +309,6 @@ namespace QualaRen
             if (SaveFileSaveName == "") return 0;
 
             // save as was called
-            string x = "Document " + SaveFileSaveName + " was saved as " + pathName + " on " + DateTime.Now;
-
             string newFilePath = pathName.Substring(0, pathName.LastIndexOf("\\"));
             string newFileName = pathName.Substring(pathName.LastIndexOf("\\") + 1);
 
@@ -590,7 +588,7 @@ namespace QualaRen
                 else
                     AddToErrorList(path);
             }
-            string x = AddDependencies(assemPathName, toFileId);
+            AddDependencies(assemPathName, toFileId);
             if (level == 1 && notifyFinish == true && GetErrorCount() == 0) MessageBox.Show(Resources.DependenciesOutputFinished);
         }
 
@@ -606,7 +604,7 @@ namespace QualaRen
                     {
                         delDeps.Add(Utility.DriveDirectory().Substring(0, 2) + fileInfo.Path);
                     }
-                    string x = this.RemoveDependencies(fromPathName, delDeps);
+                    this.RemoveDependencies(fromPathName, delDeps);
                 }
             }
 
@@ -754,7 +752,6 @@ namespace QualaRen
             {
                 try
                 {
-                    JObject data = JObject.Parse(response.Content.ReadAsStringAsync().Result);
                     string status = JObject.Parse(response.Content.ReadAsStringAsync().Result)["ResponseStatus"].ToString();
                     if (status == "FAILED") return null;
                     var objectInfoList = JObject.Parse(response.Content.ReadAsStringAsync().Result)["ResponseData"]["RESULTS"]
@@ -992,8 +989,6 @@ namespace QualaRen
             }
             if (response.IsSuccessStatusCode)
             {
-                dynamic data = JObject.Parse(response.Content.ReadAsStringAsync().Result);
-
                     string urlRet = JObject.Parse(response.Content.ReadAsStringAsync().Result)["ResponseData"].ToString();
 
                     string pathUsertProfile = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
@@ -1026,8 +1021,6 @@ namespace QualaRen
             }
             if (response.IsSuccessStatusCode)
             {
-                dynamic data = JObject.Parse(response.Content.ReadAsStringAsync().Result);
-
                     string urlRet = JObject.Parse(response.Content.ReadAsStringAsync().Result)["ResponseData"].ToString();
 
                     string ss = HttpUtility.UrlDecode(urlRet.Split('?')[1]);

@@ -216,7 +216,6 @@ namespace QualaRen
             Reset();
             if (message.IsSuccessStatusCode && JObject.Parse(message.Content.ReadAsStringAsync().Result)["ResponseStatus"].ToString() != ResponseStatusFailed) //Client got the information.
             {
-                JObject result = JObject.Parse(message.Content.ReadAsStringAsync().Result);
                 // The server's ResponseData is the proposed name. It is shown in txtName only; OK
                 // returns it once Accept has copied it into the name box.
                 txtName.Text = JObject.Parse(message.Content.ReadAsStringAsync().Result)["ResponseData"].ToString();
